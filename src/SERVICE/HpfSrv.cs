@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Diagnostics;
+using System.Reflection;
+
+using Atih.Fichier;
+using Atih.Fichier.Colonne;
+
+using VisualValoSSR.Commun;
+using VisualValoSSR.DAL;
+using VisualValoSSR.DOMAINE;
+using VisualValoSSR.IDOMAINE;
+using VisualValoSSR.SERVICE;
+
+namespace VisualValoSSR.SERVICE
+{
+    /// <summary>
+    /// Loads the HPF identifier file and then moves imports that have RSS data from IMPORT to
+    /// VAL_IMPORT, all in one transaction.
+    /// </summary>
+    public class HpfSrv
+    {
+        #region public
+         public void Enregistrer(string fileName)
+        {
+            Dictionary<string, string> listeHpf = new Dictionary<string, string>();
+            string line = String.Empty;
+            StreamReader sr = null;
+            try
+            {
+                if (File.Exists(fileName))
+                {
+                    CreationTable();
+
+                    Etat.BaseEtab.DemarrerTransaction();
+
+                    sr = new StreamReader(fileName);
+
+                    while ((line = sr.ReadLine()) != null)
+                    {
+                        // Each line must be at least 29 characters or Substring throws and the
+                        // whole load is rolled back. The key joins the 20-character identifier and
+                        // the 9-character field, so a repeated pair is inserted only once.
+                        string clef = line.Substring(0, 20) + "#" + line.Substring(20, 9);
+                        if (!listeHpf.ContainsKey(clef))
+                            listeHpf.Add(clef, line.Substring(20, 9));
+
+                    }
+
+                    string sql = "INSERT INTO HPF VALUES ({1}, {2})";
+                    string sqlVal = "";
+                    foreach (string key in listeHpf.Keys)
+                    {
+                        // Only the first 20 characters of the key are stored. Single quotes are
+                        // doubled because the values are pasted straight into the SQL text.
+                        sqlVal = sql.Replace("{1}", "'" + key.Substring(0, 20).Replace("'", "''") + "'").Replace("{2}", "'" + listeHpf[key].Replace("'", "''") + "'");
+                        if (!Etat.BaseEtab.Insertion(sqlVal))
+                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, sql));
+                    }
+                    
+                    // HPF was created just above, so this check always passes here.
+                    if (Etat.BaseEtab.VerificationTableExist("HPF"))
+                        if (!Etat.BaseEtab.ExecuterRequete("INSERT INTO VAL_IMPORT select finess,Annee,Statut FROM IMPORT where finess in(SELECT finess FROM RSS group by finess)"))
+                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "INSERT INTO VAL_IMPORT select finess,Annee,Statut FROM IMPORT where finess in(SELECT finess FROM RSS group by finess)"));
+                    
+                    // Runs after the copy into VAL_IMPORT, so a FINESS is removed from IMPORT only
+                    // once it has been moved.
+                    if (Etat.BaseEtab.VerificationTableExist("HPF"))
+                        if (!Etat.BaseEtab.ExecuterRequete("delete from import where finess in (SELECT finess FROM VAL_IMPORT)"))
+                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "delete from import where finess in (SELECT finess FROM VAL_IMPORT)"));
+                }
+                // Also reached when the file is missing, with no transaction started here.
+                Etat.BaseEtab.ValiderTransaction();
+            }
+            catch (Exception ex)
+            {
+                Etat.BaseEtab.AnnulerTransaction();
+                throw new VisualValoException(ex, "Chargement des finess ");
+            }
+            finally
+            {
+                if (sr != null)
+                    sr.Close();
+            }
+        }
+        #endregion
+        #region private
+
+        private void CreationTable()
+        {
+            const string nomTable = "HPF";
+
+            try
+            {
+                if (!Etat.BaseEtab.VerificationTableExist(nomTable))
+                    if (!Etat.BaseEtab.CreationNouvelleTable(GestionRules.CREER_TABLE_HPF))
+                        throw new Exception(String.Format(VisualValoSSR.DAL.MessageErreur.ERR_CREATION_TABLE, nomTable));
+            }
+            catch (Exception ex)
+            {
+                throw new VisualValoException(ex, new StackFrame().GetMethod().Name);
+            }
+        }
+        #endregion
+    }
+}
