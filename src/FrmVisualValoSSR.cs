@@ -536,7 +536,7 @@ namespace VisualValoSSR
                 // one. The signature lookup below still uses the original status.
                 if (statut == ServConst.daf) statutTmp = ServConst.actionhpf;
 
-                string URL = string.Format(@"https://epop.example/VisualValoSSR/Telechargement?annee={0}&periode={1}&finess={2}&statut={3}",
+                string URL = string.Format(ConfigurationManager.AppSettings["URL_TELECHARGEMENT"],
                                           annee, periode, finess, statutTmp);
 
                 DownloadData(URL, Etat.RepTravailDefaut.TrimEnd('\\'));

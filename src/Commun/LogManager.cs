@@ -68,6 +68,7 @@ namespace VisualValoSSR.Commun
                     }
                     // An appender with another name gets the bare month folder path as its file.
                     rollingAppender.File = path + aName;
+                    rollingAppender.ActivateOptions();
 
                 }
 

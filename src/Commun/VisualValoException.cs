@@ -22,6 +22,18 @@ namespace VisualValoSSR.Commun
             LogManager.fatal("context  - " + Context);
         }
 
+        /// <summary>
+        /// constructeur d'erreur fatal à partir d'une exception
+        /// </summary>
+        /// <param name="exception"></param>
+        /// <param name="Context"></param>
+        public VisualValoException(Exception exception, string Context)
+            : base(exception.Message, exception)
+        {
+            LogManager.fatal("message - " + exception.Message);
+            LogManager.fatal("context  - " + Context);
+        }
+
     }
 
 

@@ -4,8 +4,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Reflection;
 
-using Atih.Fichier;
-using Atih.Fichier.Colonne;
 
 using VisualValoSSR.Commun;
 using VisualValoSSR.DAL;
@@ -16,8 +14,8 @@ using VisualValoSSR.SERVICE;
 namespace VisualValoSSR.SERVICE
 {
     /// <summary>
-    /// Loads the HPF identifier file and then moves imports that have RSS data from IMPORT to
-    /// VAL_IMPORT, all in one transaction.
+    /// Loads the HPF identifier file and then keeps one NumEntree per NumAdmin, all in one
+    /// transaction.
     /// </summary>
     public class HpfSrv
     {
@@ -61,14 +59,14 @@ namespace VisualValoSSR.SERVICE
                     
                     // HPF was created just above, so this check always passes here.
                     if (Etat.BaseEtab.VerificationTableExist("HPF"))
-                        if (!Etat.BaseEtab.ExecuterRequete("INSERT INTO VAL_IMPORT select finess,Annee,Statut FROM IMPORT where finess in(SELECT finess FROM RSS group by finess)"))
-                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "INSERT INTO VAL_IMPORT select finess,Annee,Statut FROM IMPORT where finess in(SELECT finess FROM RSS group by finess)"));
+                        if (!Etat.BaseEtab.ExecuterRequete(Requetes.DELETE_HPF_NUMADMIN))
+                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, Requetes.DELETE_HPF_NUMADMIN));
                     
-                    // Runs after the copy into VAL_IMPORT, so a FINESS is removed from IMPORT only
-                    // once it has been moved.
+                    // Runs after the NumAdmin clean-up, so each remaining entry number maps to one
+                    // NumAdmin.
                     if (Etat.BaseEtab.VerificationTableExist("HPF"))
-                        if (!Etat.BaseEtab.ExecuterRequete("delete from import where finess in (SELECT finess FROM VAL_IMPORT)"))
-                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "delete from import where finess in (SELECT finess FROM VAL_IMPORT)"));
+                        if (!Etat.BaseEtab.ExecuterRequete(Requetes.DELETE_HPF_NUMENTREE))
+                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, Requetes.DELETE_HPF_NUMENTREE));
                 }
                 // Also reached when the file is missing, with no transaction started here.
                 Etat.BaseEtab.ValiderTransaction();
@@ -94,7 +92,7 @@ namespace VisualValoSSR.SERVICE
             try
             {
                 if (!Etat.BaseEtab.VerificationTableExist(nomTable))
-                    if (!Etat.BaseEtab.CreationNouvelleTable(GestionRules.CREER_TABLE_HPF))
+                    if (!Etat.BaseEtab.CreationNouvelleTable(Requetes.CREATION_TABLE_HPF))
                         throw new Exception(String.Format(VisualValoSSR.DAL.MessageErreur.ERR_CREATION_TABLE, nomTable));
             }
             catch (Exception ex)

@@ -496,5 +496,68 @@ namespace VisualValoSSR.SERVICE {
                 return ResourceManager.GetString("XML_RCP_OK", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à . Souhaitez-vous continuer ?.
+        /// </summary>
+        internal static string ERREUR_CO_CONTINUER {
+            get {
+                return ResourceManager.GetString("ERREUR_CO_CONTINUER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à La plateforme ePOP a répondu par une erreur : les résultats de valorisation ne sont pas disponibles..
+        /// </summary>
+        internal static string ERREUR_CO_ERREUR_EPOP_RETURN {
+            get {
+                return ResourceManager.GetString("ERREUR_CO_ERREUR_EPOP_RETURN", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à La plateforme ePOP a répondu avec le code .
+        /// </summary>
+        internal static string ERREUR_CO_ERROR_CODE_RES {
+            get {
+                return ResourceManager.GetString("ERREUR_CO_ERROR_CODE_RES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à La connexion à la plateforme ePOP a échoué avec le statut .
+        /// </summary>
+        internal static string ERREUR_CO_ERROR_CONNEXION_CODE_RES {
+            get {
+                return ResourceManager.GetString("ERREUR_CO_ERROR_CONNEXION_CODE_RES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à La plateforme ePOP est indisponible..
+        /// </summary>
+        internal static string ERREUR_CO_SERV_INDISPO {
+            get {
+                return ResourceManager.GetString("ERREUR_CO_SERV_INDISPO", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Erreur lors de l&apos;enregistrement de la table .
+        /// </summary>
+        internal static string MESS_ERR_ENREGISTRER_TABLE {
+            get {
+                return ResourceManager.GetString("MESS_ERR_ENREGISTRER_TABLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Attention.
+        /// </summary>
+        internal static string TITLE_MSG_BOX_ATTENTION {
+            get {
+                return ResourceManager.GetString("TITLE_MSG_BOX_ATTENTION", resourceCulture);
+            }
+        }
     }
 }

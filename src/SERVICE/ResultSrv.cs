@@ -5,7 +5,6 @@ using System.IO;
 using VisualValoSSR.Commun;
 using VisualValoSSR.DAL;
 using VisualValoSSR.Properties;
-using Quatevia.ePMSI;
 
 namespace VisualValoSSR.SERVICE
 {
@@ -32,9 +31,9 @@ namespace VisualValoSSR.SERVICE
 
                 // on utilise pour la requête d'insertion un champ utilisateur créé pour ensuite valoriser les NumEntrées avec les NumAdmin en une seule requête
                 Etat.BaseEtab.DemarrerTransaction();
-                // The OQN path needs TempHPF to exist. Otherwise the DAF insert runs, even when
+                // The OQN path needs HPF to exist. Otherwise the DAF insert runs, even when
                 // the status is OQN.
-                if (Settings.Default.Statut == "OQN" && Etat.BaseEtab.VerificationTableExist("TempHPF"))
+                if (Settings.Default.Statut == "OQN" && Etat.BaseEtab.VerificationTableExist(Requetes.TABLE_HPF))
                 {
                     // The insert must come before the NumEntree update, which overwrites the ''
                     // placeholders inserted here.

@@ -2,15 +2,12 @@ using System;
 using System.IO;
 using System.Data;
 
-using Atih.Fichier;
-using Atih.Fichier.Colonne;
 
 using VisualValoSSR.Commun;
 using VisualValoSSR.DAL;
 using VisualValoSSR.DOMAINE;
 using VisualValoSSR.IDOMAINE;
 using VisualValoSSR.SERVICE;
-using VisualValoSSR.Sortie;
 using System.Diagnostics;
 
 
@@ -38,13 +35,13 @@ namespace VisualValoSSR.Service
 
                     sr = new StreamReader(fileName);
                     VisualValoSSR.DOMAINE.Format format = new VisualValoSSR.DOMAINE.Format();
-                    // Each field is given as name, start position, then length: NumStat takes 7
-                    // characters from position 15, FINESS 3 from 22, LibStat 20 from 31.
-                    format.ChampFormat.Add(new ChampFormat("NumStat", 15, 7, DbType.String));
-                    format.ChampFormat.Add(new ChampFormat("FINESS", 22, 3, DbType.String));
-                    format.ChampFormat.Add(new ChampFormat("LibStat", 31, 20, DbType.String));
+                    // Each field is given as name, start position, then length: NumSeqRha takes 7
+                    // characters from position 15, NumSeqRhs 3 from 22, SignatureRHS 20 from 31.
+                    format.ChampFormat.Add(new ChampFormat("NumSeqRha", 15, 7, DbType.String, null, null));
+                    format.ChampFormat.Add(new ChampFormat("NumSeqRhs", 22, 3, DbType.String, null, null));
+                    format.ChampFormat.Add(new ChampFormat("SignatureRHS", 31, 20, DbType.String, null, null));
 
-                    if (!Etat.BaseEtab.InsertionParFichierParFormat("STA", sr, format))
+                    if (!Etat.BaseEtab.InsertionParFichierParFormat(Requetes.INSERTION_STA, sr, format))
                         throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, "STA"));
                 }
 
@@ -77,7 +74,7 @@ namespace VisualValoSSR.Service
             try
             {
                 if (!Etat.BaseEtab.VerificationTableExist(nomTable))
-                    if (!Etat.BaseEtab.CreationNouvelleTable(GestionRules.CREER_TABLE_STA))
+                    if (!Etat.BaseEtab.CreationNouvelleTable(Requetes.CREATION_TABLE_STA))
                         throw new Exception(String.Format(VisualValoSSR.DAL.MessageErreur.ERR_CREATION_TABLE, nomTable));
             }
             catch (Exception ex)

@@ -6,7 +6,6 @@ using VisualValoSSR.Commun;
 using VisualValoSSR.DOMAINE;
 using System.Data;
 using log4net;
-using VisualValoSSR.Process;
 using System.Diagnostics;
 
 
@@ -23,7 +22,7 @@ namespace VisualValoSSR.SERVICE
         public void Enregistrer(string fileName)
         {
             StreamReader StreamReaderFichier = null;
-            String strChaine = NomTables.NOMTABLE_TRA;
+            String strChaine = Requetes.TABLE_TRA;
             try
             {
                 if (File.Exists(fileName))
@@ -38,16 +37,16 @@ namespace VisualValoSSR.SERVICE
                     Format format = new Format();
                     // Positions are zero-based character offsets: for example the field at 14 with
                     // length 3 takes characters 14 to 16 of the line.
-                    format.ChampFormat.Add(new ChampFormat(ParamFormatTra.FINESS, 0, 7, DbType.String,null, null));
-                    format.ChampFormat.Add(new ChampFormat(ParamFormatTra.CODE_TRA_CONFIRME, 14, 3, DbType.String, null, null));
-                    format.ChampFormat.Add(new ChampFormat(ParamFormatTra.DATE_TRAITEMENT, 17, 20, DbType.String, null, null));
-                    format.ChampFormat.Add(new ChampFormat(ParamFormatTra.DATE_DERNIERE_MISE_A_JOUR, 37, 6, DbType.String, null, null));
+                    format.ChampFormat.Add(new ChampFormat("NumSeqRha", 0, 7, DbType.String,null, null));
+                    format.ChampFormat.Add(new ChampFormat("NumSeqRhs", 14, 3, DbType.String, null, null));
+                    format.ChampFormat.Add(new ChampFormat("NumAdmin", 17, 20, DbType.String, null, null));
+                    format.ChampFormat.Add(new ChampFormat("NumSemaine", 37, 6, DbType.String, null, null));
                     
 
                     // The whole file goes through one call with a single format, so every line is
                     // read with the same four fixed-position fields.
-                    if (!Etat.BaseEtab.InsertionParFichierParFormat(NomTables.NOMTABLE_TRA, StreamReaderFichier, format))
-                        throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, NomTables.NOMTABLE_TRA));
+                    if (!Etat.BaseEtab.InsertionParFichierParFormat(Requetes.INSERTION_TRA, StreamReaderFichier, format))
+                        throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, Requetes.TABLE_TRA));
                 }
 
                 // Commit runs even when the file does not exist, so no transaction is opened in
@@ -83,10 +82,10 @@ namespace VisualValoSSR.SERVICE
             
             try
             {
-                if (!Etat.BaseEtab.VerificationTableExist(NomTables.NOMTABLE_TRA))
+                if (!Etat.BaseEtab.VerificationTableExist(Requetes.TABLE_TRA))
                 {
-                    if (!Etat.BaseEtab.CreationNouvelleTable(NomTables.CMD_CREATION_TRA))
-                        throw new Exception(String.Format(MessageErreur.ERR_CREATION_TABLE, (NomTables.NOMTABLE_TRA)));
+                    if (!Etat.BaseEtab.CreationNouvelleTable(Requetes.CREATION_TABLE_TRA))
+                        throw new Exception(String.Format(MessageErreur.ERR_CREATION_TABLE, (Requetes.TABLE_TRA)));
                 }
 
             }

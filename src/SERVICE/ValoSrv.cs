@@ -7,7 +7,6 @@ using VisualValoSSR.Commun;
 using VisualValoSSR.DOMAINE;
 using System.Data;
 using log4net;
-using VisualValoSSR.Process;
 using System.Diagnostics;
 
 
@@ -24,7 +23,7 @@ namespace VisualValoSSR.SERVICE
         public void Enregistrer(string fileName)
         {
             StreamReader StreamReaderFichier = null;
-            String strChaine = NomTables.NOMTABLE_VALO;
+            String strChaine = Requetes.TABLE_VALO;
 
             try
             {
@@ -48,11 +47,11 @@ namespace VisualValoSSR.SERVICE
                         Format format = new Format();
                         // The first field covers offsets 0 to 31, the second starts at 33 and the
                         // third at 54, so offsets 32 and 53 are never read.
-                        format.ChampFormat.Add(new ChampFormat(ParamFormatValo.ID_STRUCTURE, 0, 32, DbType.String, null, null));
-                        format.ChampFormat.Add(new ChampFormat(ParamFormatValo.DATE_HEURE_TRANSMISSION, 33, 20, DbType.String, null, null));
-                        format.ChampFormat.Add(new ChampFormat(ParamFormatValo.TYPE_ENVOI, 54, 1, DbType.String, null, null));
-                        if (!Etat.BaseEtab.InsertionParFichierParFormat(NomTables.NOMTABLE_VALO, StreamReaderFichier, format))
-                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, NomTables.NOMTABLE_VALO));
+                        format.ChampFormat.Add(new ChampFormat("SignatureArchive", 0, 32, DbType.String, null, null));
+                        format.ChampFormat.Add(new ChampFormat("SignatureRHS", 33, 20, DbType.String, null, null));
+                        format.ChampFormat.Add(new ChampFormat("TypeHosp", 54, 1, DbType.String, null, null));
+                        if (!Etat.BaseEtab.InsertionParFichierParFormat(Requetes.INSERTION_VALO, StreamReaderFichier, format))
+                            throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, Requetes.TABLE_VALO));
 
                     }
 
@@ -88,10 +87,10 @@ namespace VisualValoSSR.SERVICE
             
             try
             {
-                if (!Etat.BaseEtab.VerificationTableExist(NomTables.NOMTABLE_VALO))
+                if (!Etat.BaseEtab.VerificationTableExist(Requetes.TABLE_VALO))
                 {
-                    if (!Etat.BaseEtab.CreationNouvelleTable(NomTables.CMD_CREATION_VALO))
-                        throw new Exception(String.Format(MessageErreur.ERR_CREATION_TABLE, (NomTables.NOMTABLE_VALO)));
+                    if (!Etat.BaseEtab.CreationNouvelleTable(Requetes.CREATION_TABLE_VALO))
+                        throw new Exception(String.Format(MessageErreur.ERR_CREATION_TABLE, (Requetes.TABLE_VALO)));
                 }
 
             }

@@ -1,0 +1,105 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VisualValoSSR.Tests
+{
+    /// <summary>
+    /// Test helpers: private members of the form, a fresh folder, the archives and files a user would
+    /// have, and the platform stand-in on a local port.
+    /// </summary>
+    internal static class Outils
+    {
+        public static string AppData
+        {
+            get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData); }
+        }
+
+        /// <summary>Registry of validated archives read by the stand-in GetInfoPMSI.</summary>
+        public static string Registre
+        {
+            get { return Path.Combine(AppData, "ePOP", "ePmsiInfo.txt"); }
+        }
+
+        public static T Champ<T>(object objet, string nom)
+        {
+            return (T)objet.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objet);
+        }
+
+        public static object Appeler(object objet, string nom, params object[] arguments)
+        {
+            try
+            {
+                return objet.GetType().GetMethod(nom, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(objet, arguments);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        public static string NouveauDossier()
+        {
+            string dossier = Path.Combine(Path.GetTempPath(), "vvssr-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dossier);
+            return dossier;
+        }
+
+        /// <summary>
+        /// Writes the validated archive finess.annee.periode.zip in dossier: its inner
+        /// "Archive et Validation.his_valid" holds the .cds and .sta, its inner "Archive et Validation.zip"
+        /// the optional .har. Returns the archive's MD5 signature, recorded in the registry file.
+        /// </summary>
+        public static string CreerArchive(string dossier, string cle, string cds, string sta, string har)
+        {
+            string travail = NouveauDossier();
+            using (ZipArchive zip = ZipFile.Open(Path.Combine(travail, "Archive et Validation.his_valid"), ZipArchiveMode.Create))
+            {
+                Ecrire(zip, cle + ".BilanSE.cds", cds);
+                Ecrire(zip, cle + ".BilanSE.sta", sta);
+            }
+            using (ZipArchive zip = ZipFile.Open(Path.Combine(travail, "Archive et Validation.zip"), ZipArchiveMode.Create))
+            {
+                if (har != null) Ecrire(zip, cle + ".BilanSE.har", har);
+            }
+            string archive = Path.Combine(dossier, cle + ".zip");
+            ZipFile.CreateFromDirectory(travail, archive);
+            Directory.Delete(travail, true);
+
+            using (MD5 md5 = MD5.Create())
+            {
+                string signature = BitConverter.ToString(md5.ComputeHash(File.ReadAllBytes(archive))).Replace("-", "");
+                Directory.CreateDirectory(Path.Combine(AppData, "ePOP"));
+                File.AppendAllText(Registre, cle.Replace('.', ';') + ";" + signature + "\n");
+                return signature;
+            }
+        }
+
+        private static void Ecrire(ZipArchive zip, string nom, string contenu)
+        {
+            using (StreamWriter sw = new StreamWriter(zip.CreateEntry(nom).Open(), Encoding.Default))
+            {
+                sw.Write(contenu);
+            }
+        }
+
+        /// <summary>
+        /// Starts the platform stand-in at the local address that the test configuration's download
+        /// address names.
+        /// </summary>
+        public static EpopPlateforme.Plateforme DemarrerPlateforme(string dossierResultats)
+        {
+            Uri adresse = new Uri(ConfigurationManager.AppSettings["URL_TELECHARGEMENT"]);
+            EpopPlateforme.Plateforme plateforme = new EpopPlateforme.Plateforme(adresse.GetLeftPart(UriPartial.Authority) + "/", dossierResultats);
+            plateforme.Demarrer();
+            return plateforme;
+        }
+    }
+}
