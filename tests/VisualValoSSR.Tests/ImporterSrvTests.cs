@@ -49,6 +49,14 @@ namespace VisualValoSSR.Tests
             VisualValoException ex = Assert.Throws<VisualValoException>(
                 () => _srv.RecupereFichierValiderEPmsi("750000001", "2017", "5", ServConst.daf, _archives));
             Assert.Equal("Impossible de retrouver l'archive des signatures Valo", ex.Message);
+
+            // The error is written to the fatal log of the month folder.
+            DateTime maintenant = DateTime.Now;
+            string journal = Path.Combine(Outils.AppData, "VisualValoSSR", "Log", maintenant.ToString("yyyy"), maintenant.ToString("MM"), "FATAL_" + maintenant.ToString("yyyyMMdd") + ".log");
+            using (StreamReader lecteur = new StreamReader(new FileStream(journal, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                Assert.Contains("message - Impossible de retrouver l'archive des signatures Valo", lecteur.ReadToEnd());
+            }
         }
 
         [Fact]

@@ -96,5 +96,18 @@ namespace VisualValoSSR.Tests
                 + "750000001;ADM1                ;ENT000001;H;201705;OK;A\n"
                 + "750000001;ADM2                ;ENT000002;H;201705;OK;B\n", resultat);
         }
+
+        [Fact]
+        public void ReponseKoDeLaPlateformeArreteLeTraitement()
+        {
+            Outils.CreerArchive(_archives, Cle, Tra("0000001", "001", "ADM1", "201705"), Sta("0000001", "001", "RHS1"), null);
+
+            using (FrmVisualValoSSR frm = new FrmVisualValoSSR())
+            {
+                Exception ex = Assert.Throws<Exception>(() => Outils.Appeler(frm, "Traiter", Finess, "2017", "5", "DAF", _archives, "EPOP DATABASE", _sortie));
+                Assert.Equal("La plateforme ePOP a répondu par une erreur : les résultats de valorisation ne sont pas disponibles.", ex.Message);
+            }
+            Assert.False(File.Exists(Path.Combine(_sortie, Cle + ".BilanSE.zip.Resultat.txt")));
+        }
     }
 }
