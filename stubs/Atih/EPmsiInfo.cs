@@ -4,8 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
-using SharpCompress.Archives;
-using SharpCompress.Common;
+using Atih.Outils.ZipLib;
 
 namespace Atih.ePMSI.ePmsiInfo
 {
@@ -90,11 +89,7 @@ namespace Atih.ePMSI.ePmsiInfo
                 string dossier = Path.Combine(RepertoireTmp, Path.GetFileNameWithoutExtension(fichier));
                 try
                 {
-                    Directory.CreateDirectory(dossier);
-                    using (IArchive archive = ArchiveFactory.Open(fichier))
-                    {
-                        archive.WriteToDirectory(dossier, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
-                    }
+                    new AtihZipNetLib { ZipFileName = fichier, OutputFolder = dossier }.Unzip();
                 }
                 catch (Exception ex)
                 {
