@@ -383,12 +383,12 @@ namespace VisualValoSSR
                 // The activity (.cds) and .sta files are required, and each throws its own message
                 // if missing. Their names must match exactly, for example
                 // "finess.2017.5.BilanSE.cds".
-                if (Directory.GetFiles(rep, filterOrig).Length == 0) throw new Exception(Message.ERREUR_TRA_FICHIER_INTROUVABLE);
+                if (Directory.GetFiles(rep, filterOrig).Length == 0) throw new Exception(String.Format(Message.ERREUR_TRA_FICHIER_INTROUVABLE, filterOrig));
                 TraSrv srv = new TraSrv();
                 srv.Enregistrer(rep + filterOrig);
 
                 string filterOrigSta = fichAddTra + ".BilanSE.sta";
-                if (Directory.GetFiles(rep, filterOrigSta).Length == 0) throw new Exception(Message.ERREUR_STA_FICHIER_INTROUVABLE);
+                if (Directory.GetFiles(rep, filterOrigSta).Length == 0) throw new Exception(String.Format(Message.ERREUR_STA_FICHIER_INTROUVABLE, filterOrigSta));
                 StaSrv srvSta = new StaSrv();
                 srvSta.Enregistrer(rep + filterOrigSta);
 

@@ -54,7 +54,7 @@ namespace VisualValoSSR.Tests
 
         /// <summary>
         /// Writes the validated archive finess.annee.periode.zip in dossier: its inner
-        /// "Archive et Validation.his_valid" holds the .cds and .sta, its inner "Archive et Validation.zip"
+        /// "Archive et Validation.his_valid" holds the .cds (when given) and .sta, its inner "Archive et Validation.zip"
         /// the optional .har. Returns the archive's MD5 signature, recorded in the registry file.
         /// </summary>
         public static string CreerArchive(string dossier, string cle, string cds, string sta, string har)
@@ -62,7 +62,7 @@ namespace VisualValoSSR.Tests
             string travail = NouveauDossier();
             using (ZipArchive zip = ZipFile.Open(Path.Combine(travail, "Archive et Validation.his_valid"), ZipArchiveMode.Create))
             {
-                Ecrire(zip, cle + ".BilanSE.cds", cds);
+                if (cds != null) Ecrire(zip, cle + ".BilanSE.cds", cds);
                 Ecrire(zip, cle + ".BilanSE.sta", sta);
             }
             using (ZipArchive zip = ZipFile.Open(Path.Combine(travail, "Archive et Validation.zip"), ZipArchiveMode.Create))

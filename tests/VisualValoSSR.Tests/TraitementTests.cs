@@ -109,5 +109,17 @@ namespace VisualValoSSR.Tests
             }
             Assert.False(File.Exists(Path.Combine(_sortie, Cle + ".BilanSE.zip.Resultat.txt")));
         }
+
+        [Fact]
+        public void ArchiveSansCdsNommeLeFichierManquant()
+        {
+            Outils.CreerArchive(_archives, Cle, null, Sta("0000001", "001", "RHS1"), null);
+
+            using (FrmVisualValoSSR frm = new FrmVisualValoSSR())
+            {
+                Exception ex = Assert.Throws<Exception>(() => Outils.Appeler(frm, "Traiter", Finess, "2017", "5", "DAF", _archives, "EPOP DATABASE", _sortie));
+                Assert.Equal("Erreur de présence du fichier : " + Cle + ".BilanSE.cds", ex.Message);
+            }
+        }
     }
 }
