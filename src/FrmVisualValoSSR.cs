@@ -488,6 +488,7 @@ namespace VisualValoSSR
                         if (httpResponse != null) httpResponse.Close();
                         if (httpRequest != null) httpRequest = null;
                     }
+                    else throw;
                 }
 
                 
@@ -503,6 +504,7 @@ namespace VisualValoSSR
                     if (httpResponse != null) httpResponse.Close();
                     if (httpRequest != null) httpRequest = null;
                 }
+                else throw;
             }
             catch
             {
@@ -546,16 +548,11 @@ namespace VisualValoSSR
                 for2dLib.ZipFileName = Etat.RepTravailDefaut + @"\VisualValoSSR.zip";
                 for2dLib.OutputFolder = Etat.RepTravailDefaut + @"\Res";
 
-                // DownloadData shows its own dialogs for web errors and then returns normally, so
-                // a missing zip is the only sign here that the download failed.
+                // DownloadData returns normally after a web error when the user chooses to go on,
+                // so a missing zip is the only sign here that the download failed.
                 if (!File.Exists(for2dLib.ZipFileName))
                 {
-                    MessageBox.Show("Vous ne pouvez pas visualiser les résultats!\r\n\r\nLe serveur repond par autre chose qu'un fichier attendu.",
-                                                @"Page VisualValo SSR",
-                                                MessageBoxButtons.OK,
-                                                MessageBoxIcon.Error);
-
-                    return;
+                    throw new Exception("Vous ne pouvez pas visualiser les résultats!\r\n\r\nLe serveur repond par autre chose qu'un fichier attendu.");
                 }
 
                 try
@@ -623,8 +620,8 @@ namespace VisualValoSSR
         }
 
         /// <summary>
-        /// Writes the semicolon-separated result file. The header has an extra entry-id column for
-        /// DAF, and the file is written with the system default encoding.
+        /// Writes the semicolon-separated result file. The header has the entry-id column for DAF
+        /// and OQN alike, and the file is written with the system default encoding.
         /// </summary>
         private void CreateResultFile(string finess, string ValoFileName, string ResultFileName)
         {
@@ -640,7 +637,7 @@ namespace VisualValoSSR
                         if (rbDaf.Checked) {
                             swResult.WriteLine(@"HOSPITAL-ID;VALOSSR-ID;VALOSSR-ENTREE-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;");
                         } else {
-                            swResult.WriteLine(@"HOSPITAL-ID;VALOSSR-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;");
+                            swResult.WriteLine(@"HOSPITAL-ID;VALOSSR-ID;VALOSSR-ENTREE-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;");
                         }
                         foreach (ResultSrv.Result resSrv in lstResult)
                         {

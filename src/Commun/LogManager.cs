@@ -49,9 +49,9 @@ namespace VisualValoSSR.Commun
                 log4net.Config.XmlConfigurator.Configure();
                 foreach (log4net.Appender.IAppender appender in LogManager.traceLogger.Logger.Repository.GetAppenders())
                 {
-                    // Cast assumes every appender in the repository is a RollingFileAppender; any
-                    // other type throws and is swallowed by the catch.
-                    log4net.Appender.RollingFileAppender rollingAppender = (log4net.Appender.RollingFileAppender)appender;
+                    // Only rolling file appenders get a month folder path; any other type is skipped.
+                    log4net.Appender.RollingFileAppender rollingAppender = appender as log4net.Appender.RollingFileAppender;
+                    if (rollingAppender == null) continue;
                     string aName = "";
 
                     if (rollingAppender.Name == "visualvaloFileDebug")

@@ -300,7 +300,7 @@ namespace VisualValoSSR.DAL
             {
                 // Lookup errors are reported but turned into false, so a failed check reads the
                 // same as a missing table.
-                new VisualValoException(exc, _cmd.CommandText);
+                new VisualValoException(exc, _cmd != null ? _cmd.CommandText : NomTable);
                 Retour = false;
             }
             finally
@@ -591,8 +591,8 @@ namespace VisualValoSSR.DAL
 				// roll back, and dispose its own.
 				if (_transactionSpecifique == null)
 				{
-					isTransaction = true;
 					_transactionSpecifique = _connexion.BeginTransaction();
+					isTransaction = true;
 				}
 				TesteConnexionBase();
 				PrepareCommande();
@@ -648,11 +648,12 @@ namespace VisualValoSSR.DAL
 				{
 					_cmd.Dispose();
 				}
-				// Disposes only the transaction opened here. A transaction supplied by the caller
-				// stays open.
+				// Disposes and clears only the transaction opened here, so the next call opens its
+				// own again. A transaction supplied by the caller stays open.
 				if (isTransaction)
 				{
 					_transactionSpecifique.Dispose();
+					_transactionSpecifique = null;
 				}
 			}
 			return Retour;
@@ -676,8 +677,8 @@ namespace VisualValoSSR.DAL
 				{
 					if (_transactionSpecifique == null)
 					{
-						IsTransaction = true;
 						_transactionSpecifique = _connexion.BeginTransaction();
+						IsTransaction = true;
 					}
 					TesteConnexionBase();
 					PrepareCommande();
@@ -695,10 +696,9 @@ namespace VisualValoSSR.DAL
 					{
 						for (int i = 0; i < unformat.ChampsFormat.Count; i++)
 						{
-							// The raw Valeur is assigned without the type conversion done in
-							// CreerParametreSQL. Only the first element's values go through that
-							// conversion.
-							_cmd.Parameters[i].Value = unformat.ChampsFormat[i].Valeur;
+							// Each element's Valeur gets the same type conversion as in
+							// CreerParametreSQL.
+							_cmd.Parameters[i].Value = RecupererValeurType(unformat.ChampsFormat[i]);
 						}
 						if (_cmd.ExecuteNonQuery() == -1)
 						{
@@ -733,6 +733,7 @@ namespace VisualValoSSR.DAL
 				if (IsTransaction)
 				{
 					_transactionSpecifique.Dispose();
+					_transactionSpecifique = null;
 				}
 			}
 			return Retour;
@@ -1145,6 +1146,17 @@ namespace VisualValoSSR.DAL
 					catch (FormatException)
 					{
 						// Unparsable integers become NULL; overflow still throws.
+						Retour = DBNull.Value;
+					}
+				}
+				else if (iChampFormat.TypeDonnees == DbType.Int64)
+				{
+					try
+					{
+						Retour = Int64.Parse(iChampFormat.Valeur.ToString());
+					}
+					catch (FormatException)
+					{
 						Retour = DBNull.Value;
 					}
 				}

@@ -7,8 +7,8 @@ namespace VisualValoSSR.DAL
 
 
         /// <summary>
-        /// Static field initializers below read this once, when the class is first touched, so
-        /// setting RepTravail afterwards does not change baseSQLite or the connection strings.
+        /// baseSQLite and the connection strings below read this each time they are used, so
+        /// setting RepTravail changes them.
         /// </summary>
         static string _repTravail;
 
@@ -31,17 +31,17 @@ namespace VisualValoSSR.DAL
         /// <summary>
         /// chaine de base
         /// </summary>
-        public static string baseSQLite = RepTravail + nomBaseSQLite;
+        public static string baseSQLite { get { return RepTravail + nomBaseSQLite; } }
 
         /// <summary>
         /// Chaîne de connexion à la base Sqlite
         /// </summary>
-        public static string connectionSQLite = baseSQLite + ";Version=3;";
+        public static string connectionSQLite { get { return baseSQLite + ";Version=3;"; } }
 
         /// <summary>
         /// Chaîne de connexion à la nouvelle base pour la création ou pour le contrôle de la structure et son remplacement
         /// </summary>
-        public static string connectionSQLiteNew = baseSQLite + ";Version=3;New=True;";
+        public static string connectionSQLiteNew { get { return baseSQLite + ";Version=3;New=True;"; } }
 
     }
 }

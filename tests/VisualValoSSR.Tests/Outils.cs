@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -88,6 +91,23 @@ namespace VisualValoSSR.Tests
             {
                 sw.Write(contenu);
             }
+        }
+
+        /// <summary>
+        /// Answers every modal dialog that the code opens on this thread with reponse, until disposed.
+        /// </summary>
+        public static Timer RepondreAuxMessages(DialogResult reponse)
+        {
+            Timer minuterie = new Timer { Interval = 100 };
+            minuterie.Tick += delegate
+            {
+                foreach (Form fenetre in new List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (fenetre.Modal) fenetre.DialogResult = reponse;
+                }
+            };
+            minuterie.Start();
+            return minuterie;
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -92,7 +94,7 @@ namespace VisualValoSSR.Tests
 
             string resultat = Lancer(false);
 
-            Assert.Equal("HOSPITAL-ID;VALOSSR-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;\n"
+            Assert.Equal("HOSPITAL-ID;VALOSSR-ID;VALOSSR-ENTREE-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;\n"
                 + "750000001;ADM1                ;ENT000001;H;201705;OK;A\n"
                 + "750000001;ADM2                ;ENT000002;H;201705;OK;B\n", resultat);
         }
@@ -108,6 +110,42 @@ namespace VisualValoSSR.Tests
                 Assert.Equal("La plateforme ePOP a répondu par une erreur : les résultats de valorisation ne sont pas disponibles.", ex.Message);
             }
             Assert.False(File.Exists(Path.Combine(_sortie, Cle + ".BilanSE.zip.Resultat.txt")));
+        }
+
+        [Fact]
+        public void PlateformeInjoignableArreteLeTraitement()
+        {
+            Outils.CreerArchive(_archives, Cle, Tra("0000001", "001", "ADM1", "201705"), Sta("0000001", "001", "RHS1"), null);
+            _plateforme.Arreter();
+
+            using (FrmVisualValoSSR frm = new FrmVisualValoSSR())
+            using (Outils.RepondreAuxMessages(DialogResult.OK))
+            {
+                Exception ex = Assert.Throws<Exception>(() => Outils.Appeler(frm, "Traiter", Finess, "2017", "5", "DAF", _archives, "EPOP DATABASE", _sortie));
+                Assert.StartsWith("Vous ne pouvez pas visualiser les résultats!", ex.Message);
+            }
+        }
+
+        [Fact]
+        public void ErreurHttpSansContinuerArreteLeTraitement()
+        {
+            Outils.CreerArchive(_archives, Cle, Tra("0000001", "001", "ADM1", "201705"), Sta("0000001", "001", "RHS1"), null);
+            _plateforme.Arreter();
+            using (HttpListener erreur = new HttpListener())
+            using (FrmVisualValoSSR frm = new FrmVisualValoSSR())
+            using (Outils.RepondreAuxMessages(DialogResult.No))
+            {
+                erreur.Prefixes.Add(new Uri(ConfigurationManager.AppSettings["URL_TELECHARGEMENT"]).GetLeftPart(UriPartial.Authority) + "/");
+                erreur.Start();
+                erreur.BeginGetContext(resultat =>
+                {
+                    HttpListenerContext contexte = erreur.EndGetContext(resultat);
+                    contexte.Response.StatusCode = 500;
+                    contexte.Response.Close();
+                }, null);
+
+                Assert.Throws<WebException>(() => Outils.Appeler(frm, "Traiter", Finess, "2017", "5", "DAF", _archives, "EPOP DATABASE", _sortie));
+            }
         }
 
         [Fact]
