@@ -110,14 +110,19 @@ namespace VisualValoSSR.Tests
             return minuterie;
         }
 
+        /// <summary>Local address, such as http://127.0.0.1:48231/, that the test configuration's download address names.</summary>
+        public static string PrefixePlateforme
+        {
+            get { return new Uri(ConfigurationManager.AppSettings["URL_TELECHARGEMENT"]).GetLeftPart(UriPartial.Authority) + "/"; }
+        }
+
         /// <summary>
         /// Starts the platform stand-in at the local address that the test configuration's download
         /// address names.
         /// </summary>
         public static EpopPlateforme.Plateforme DemarrerPlateforme(string dossierResultats)
         {
-            Uri adresse = new Uri(ConfigurationManager.AppSettings["URL_TELECHARGEMENT"]);
-            EpopPlateforme.Plateforme plateforme = new EpopPlateforme.Plateforme(adresse.GetLeftPart(UriPartial.Authority) + "/", dossierResultats);
+            EpopPlateforme.Plateforme plateforme = new EpopPlateforme.Plateforme(PrefixePlateforme, dossierResultats);
             plateforme.Demarrer();
             return plateforme;
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -135,7 +134,7 @@ namespace VisualValoSSR.Tests
             using (FrmVisualValoSSR frm = new FrmVisualValoSSR())
             using (Outils.RepondreAuxMessages(DialogResult.No))
             {
-                erreur.Prefixes.Add(new Uri(ConfigurationManager.AppSettings["URL_TELECHARGEMENT"]).GetLeftPart(UriPartial.Authority) + "/");
+                erreur.Prefixes.Add(Outils.PrefixePlateforme);
                 erreur.Start();
                 erreur.BeginGetContext(resultat =>
                 {
