@@ -32,31 +32,31 @@ namespace VisualValoSSR
         private IContainer components = null;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem fichierToolStripMenuItem;
-        private ToolStripMenuItem toolStripMenuItem1;
-        private Label txtPeriode;
+        private ToolStripMenuItem aideToolStripMenuItem;
+        private Label lblPeriode;
         private ComboBox cbxdate;
         private Button btRepFicsSortie;
         private Button btQuitter;
-        private Label cbUseSauvegardeDir;
-        private GroupBox groupBox2;
+        private Label lblRepSortie;
+        private GroupBox grbRepSauvegardes;
         private Button btRepSauvegardes;
         private TextBox tbRepSauvegardes;
         private CheckBox cbUseDefaultDir;
-        private GroupBox groupBox1;
+        private GroupBox grbTraiter;
         private Button btTraiter;
         private TextBox tbRepSortie;
         private GroupBox grbIdentEtab;
         private RadioButton rbOqn;
         private RadioButton rbDaf;
-        private Label label1;
+        private Label lblStatut;
         private TextBox txtFINESS;
         private Label lblFINESS;
         private ToolStripMenuItem quitterToolStripMenuItem;
         private ToolStripMenuItem manuelToolStripMenuItem;
         private ToolStripMenuItem aProposToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator1;
-        private ToolStripMenuItem paramétrageToolStripMenuItem3;
-        private ToolStripMenuItem paramétrageEPopEtRépertoiresToolStripMenuItem2;
+        private ToolStripMenuItem paramétrageToolStripMenuItem;
+        private ToolStripMenuItem paramétrageEPopEtRépertoiresToolStripMenuItem;
 
         public FrmVisualValoSSR()
         {
@@ -696,7 +696,7 @@ namespace VisualValoSSR
             }
         }
        
-        private void paramétrageEPopEtRépertoiresToolStripMenuItem2_Click(object sender, EventArgs e)
+        private void paramétrageEPopEtRépertoiresToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Param frm = new Param();
             frm.Size = new Size(700, 450);
@@ -722,33 +722,33 @@ namespace VisualValoSSR
             this.menuStrip1 = new MenuStrip();
             this.fichierToolStripMenuItem = new ToolStripMenuItem();
             this.quitterToolStripMenuItem = new ToolStripMenuItem();
-            this.paramétrageToolStripMenuItem3 = new ToolStripMenuItem();
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2 = new ToolStripMenuItem();
-            this.toolStripMenuItem1 = new ToolStripMenuItem();
+            this.paramétrageToolStripMenuItem = new ToolStripMenuItem();
+            this.paramétrageEPopEtRépertoiresToolStripMenuItem = new ToolStripMenuItem();
+            this.aideToolStripMenuItem = new ToolStripMenuItem();
             this.manuelToolStripMenuItem = new ToolStripMenuItem();
             this.toolStripSeparator1 = new ToolStripSeparator();
             this.aProposToolStripMenuItem = new ToolStripMenuItem();
-            this.txtPeriode = new Label();
+            this.lblPeriode = new Label();
             this.cbxdate = new ComboBox();
             this.btRepFicsSortie = new Button();
             this.btQuitter = new Button();
-            this.cbUseSauvegardeDir = new Label();
-            this.groupBox2 = new GroupBox();
+            this.lblRepSortie = new Label();
+            this.grbRepSauvegardes = new GroupBox();
             this.btRepSauvegardes = new Button();
             this.tbRepSauvegardes = new TextBox();
             this.cbUseDefaultDir = new CheckBox();
-            this.groupBox1 = new GroupBox();
+            this.grbTraiter = new GroupBox();
             this.btTraiter = new Button();
             this.tbRepSortie = new TextBox();
             this.grbIdentEtab = new GroupBox();
             this.rbOqn = new RadioButton();
             this.rbDaf = new RadioButton();
-            this.label1 = new Label();
+            this.lblStatut = new Label();
             this.txtFINESS = new TextBox();
             this.lblFINESS = new Label();
             this.menuStrip1.SuspendLayout();
-            this.groupBox2.SuspendLayout();
-            this.groupBox1.SuspendLayout();
+            this.grbRepSauvegardes.SuspendLayout();
+            this.grbTraiter.SuspendLayout();
             this.grbIdentEtab.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -756,8 +756,8 @@ namespace VisualValoSSR
             // 
             this.menuStrip1.Items.AddRange(new ToolStripItem[] {
             this.fichierToolStripMenuItem,
-            this.paramétrageToolStripMenuItem3,
-            this.toolStripMenuItem1});
+            this.paramétrageToolStripMenuItem,
+            this.aideToolStripMenuItem});
             this.menuStrip1.Location = new Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new Size(719, 24);
@@ -779,30 +779,30 @@ namespace VisualValoSSR
             this.quitterToolStripMenuItem.Text = "Quitter";
             this.quitterToolStripMenuItem.Click += new EventHandler(this.btQuitter_Click);
             // 
-            // paramétrageToolStripMenuItem3
+            // paramétrageToolStripMenuItem
             // 
-            this.paramétrageToolStripMenuItem3.DropDownItems.AddRange(new ToolStripItem[] {
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2});
-            this.paramétrageToolStripMenuItem3.Name = "paramétrageToolStripMenuItem3";
-            this.paramétrageToolStripMenuItem3.Size = new Size(86, 20);
-            this.paramétrageToolStripMenuItem3.Text = "Paramétrage";
+            this.paramétrageToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.paramétrageEPopEtRépertoiresToolStripMenuItem});
+            this.paramétrageToolStripMenuItem.Name = "paramétrageToolStripMenuItem";
+            this.paramétrageToolStripMenuItem.Size = new Size(86, 20);
+            this.paramétrageToolStripMenuItem.Text = "Paramétrage";
             // 
-            // paramétrageEPopEtRépertoiresToolStripMenuItem2
+            // paramétrageEPopEtRépertoiresToolStripMenuItem
             // 
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Name = "paramétrageEPopEtRépertoiresToolStripMenuItem2";
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Size = new Size(178, 22);
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Text = "ePop et répertoires";
-            this.paramétrageEPopEtRépertoiresToolStripMenuItem2.Click += new EventHandler(this.paramétrageEPopEtRépertoiresToolStripMenuItem2_Click);
+            this.paramétrageEPopEtRépertoiresToolStripMenuItem.Name = "paramétrageEPopEtRépertoiresToolStripMenuItem";
+            this.paramétrageEPopEtRépertoiresToolStripMenuItem.Size = new Size(178, 22);
+            this.paramétrageEPopEtRépertoiresToolStripMenuItem.Text = "ePop et répertoires";
+            this.paramétrageEPopEtRépertoiresToolStripMenuItem.Click += new EventHandler(this.paramétrageEPopEtRépertoiresToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // aideToolStripMenuItem
             // 
-            this.toolStripMenuItem1.DropDownItems.AddRange(new ToolStripItem[] {
+            this.aideToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
             this.manuelToolStripMenuItem,
             this.toolStripSeparator1,
             this.aProposToolStripMenuItem});
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new Size(24, 20);
-            this.toolStripMenuItem1.Text = "?";
+            this.aideToolStripMenuItem.Name = "aideToolStripMenuItem";
+            this.aideToolStripMenuItem.Size = new Size(24, 20);
+            this.aideToolStripMenuItem.Text = "?";
             // 
             // manuelToolStripMenuItem
             // 
@@ -823,14 +823,14 @@ namespace VisualValoSSR
             this.aProposToolStripMenuItem.Text = "A propos";
             this.aProposToolStripMenuItem.Click += new EventHandler(this.mniAPropos_Click);
             // 
-            // txtPeriode
+            // lblPeriode
             // 
-            this.txtPeriode.AutoSize = true;
-            this.txtPeriode.Location = new Point(6, 100);
-            this.txtPeriode.Name = "txtPeriode";
-            this.txtPeriode.Size = new Size(52, 13);
-            this.txtPeriode.TabIndex = 28;
-            this.txtPeriode.Text = "Période :";
+            this.lblPeriode.AutoSize = true;
+            this.lblPeriode.Location = new Point(6, 100);
+            this.lblPeriode.Name = "lblPeriode";
+            this.lblPeriode.Size = new Size(52, 13);
+            this.lblPeriode.TabIndex = 28;
+            this.lblPeriode.Text = "Période :";
             // 
             // cbxdate
             // 
@@ -875,26 +875,26 @@ namespace VisualValoSSR
             this.btQuitter.UseVisualStyleBackColor = true;
             this.btQuitter.Click += new EventHandler(this.btQuitter_Click);
             // 
-            // cbUseSauvegardeDir
+            // lblRepSortie
             // 
-            this.cbUseSauvegardeDir.AutoSize = true;
-            this.cbUseSauvegardeDir.Location = new Point(219, 137);
-            this.cbUseSauvegardeDir.Name = "cbUseSauvegardeDir";
-            this.cbUseSauvegardeDir.Size = new Size(170, 13);
-            this.cbUseSauvegardeDir.TabIndex = 26;
-            this.cbUseSauvegardeDir.Text = "Répertoire des fichiers de sortie :";
+            this.lblRepSortie.AutoSize = true;
+            this.lblRepSortie.Location = new Point(219, 137);
+            this.lblRepSortie.Name = "lblRepSortie";
+            this.lblRepSortie.Size = new Size(170, 13);
+            this.lblRepSortie.TabIndex = 26;
+            this.lblRepSortie.Text = "Répertoire des fichiers de sortie :";
             // 
-            // groupBox2
+            // grbRepSauvegardes
             // 
-            this.groupBox2.Controls.Add(this.btRepSauvegardes);
-            this.groupBox2.Controls.Add(this.tbRepSauvegardes);
-            this.groupBox2.Controls.Add(this.cbUseDefaultDir);
-            this.groupBox2.Location = new Point(201, 36);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new Size(495, 78);
-            this.groupBox2.TabIndex = 24;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Répertoire des archives";
+            this.grbRepSauvegardes.Controls.Add(this.btRepSauvegardes);
+            this.grbRepSauvegardes.Controls.Add(this.tbRepSauvegardes);
+            this.grbRepSauvegardes.Controls.Add(this.cbUseDefaultDir);
+            this.grbRepSauvegardes.Location = new Point(201, 36);
+            this.grbRepSauvegardes.Name = "grbRepSauvegardes";
+            this.grbRepSauvegardes.Size = new Size(495, 78);
+            this.grbRepSauvegardes.TabIndex = 24;
+            this.grbRepSauvegardes.TabStop = false;
+            this.grbRepSauvegardes.Text = "Répertoire des archives";
             // 
             // btRepSauvegardes
             // 
@@ -928,14 +928,14 @@ namespace VisualValoSSR
             this.cbUseDefaultDir.UseVisualStyleBackColor = true;
             this.cbUseDefaultDir.CheckedChanged += new EventHandler(this.cbUseDefaultDir_CheckedChanged);
             // 
-            // groupBox1
+            // grbTraiter
             // 
-            this.groupBox1.Controls.Add(this.btTraiter);
-            this.groupBox1.Location = new Point(57, 224);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(620, 56);
-            this.groupBox1.TabIndex = 22;
-            this.groupBox1.TabStop = false;
+            this.grbTraiter.Controls.Add(this.btTraiter);
+            this.grbTraiter.Location = new Point(57, 224);
+            this.grbTraiter.Name = "grbTraiter";
+            this.grbTraiter.Size = new Size(620, 56);
+            this.grbTraiter.TabIndex = 22;
+            this.grbTraiter.TabStop = false;
             // 
             // btTraiter
             // 
@@ -959,11 +959,11 @@ namespace VisualValoSSR
             // 
             // grbIdentEtab
             // 
-            this.grbIdentEtab.Controls.Add(this.txtPeriode);
+            this.grbIdentEtab.Controls.Add(this.lblPeriode);
             this.grbIdentEtab.Controls.Add(this.rbOqn);
             this.grbIdentEtab.Controls.Add(this.cbxdate);
             this.grbIdentEtab.Controls.Add(this.rbDaf);
-            this.grbIdentEtab.Controls.Add(this.label1);
+            this.grbIdentEtab.Controls.Add(this.lblStatut);
             this.grbIdentEtab.Controls.Add(this.txtFINESS);
             this.grbIdentEtab.Controls.Add(this.lblFINESS);
             this.grbIdentEtab.Location = new Point(12, 36);
@@ -997,14 +997,14 @@ namespace VisualValoSSR
             this.rbDaf.UseVisualStyleBackColor = true;
             this.rbDaf.CheckedChanged += new EventHandler(this.rbDaf_CheckedChanged);
             // 
-            // label1
+            // lblStatut
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(7, 65);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(35, 13);
-            this.label1.TabIndex = 29;
-            this.label1.Text = "Statut";
+            this.lblStatut.AutoSize = true;
+            this.lblStatut.Location = new Point(7, 65);
+            this.lblStatut.Name = "lblStatut";
+            this.lblStatut.Size = new Size(35, 13);
+            this.lblStatut.TabIndex = 29;
+            this.lblStatut.Text = "Statut";
             // 
             // txtFINESS
             // 
@@ -1031,9 +1031,9 @@ namespace VisualValoSSR
             this.ClientSize = new Size(719, 362);
             this.Controls.Add(this.btRepFicsSortie);
             this.Controls.Add(this.btQuitter);
-            this.Controls.Add(this.cbUseSauvegardeDir);
-            this.Controls.Add(this.groupBox2);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.lblRepSortie);
+            this.Controls.Add(this.grbRepSauvegardes);
+            this.Controls.Add(this.grbTraiter);
             this.Controls.Add(this.tbRepSortie);
             this.Controls.Add(this.grbIdentEtab);
             this.Controls.Add(this.menuStrip1);
@@ -1045,9 +1045,9 @@ namespace VisualValoSSR
             this.Load += new EventHandler(this.FrmVisualValoSSR_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
-            this.groupBox1.ResumeLayout(false);
+            this.grbRepSauvegardes.ResumeLayout(false);
+            this.grbRepSauvegardes.PerformLayout();
+            this.grbTraiter.ResumeLayout(false);
             this.grbIdentEtab.ResumeLayout(false);
             this.grbIdentEtab.PerformLayout();
             this.ResumeLayout(false);
