@@ -65,12 +65,9 @@ namespace VisualValoSSR
 
         public string RenvoiTitreFenetre()
         {
-            var assembly = GetType().Assembly;
-
             // The window title is the product name followed by the assembly version.
-            var b = Application.ProductName.Trim();
-            var version = assembly.GetName().Version.ToString();
-            return (b + (" " + version));
+            var version = GetType().Assembly.GetName().Version.ToString();
+            return Application.ProductName.Trim() + " " + version;
         }
 
         private void FrmVisualValoSSR_Load(object sender, EventArgs e)
@@ -415,7 +412,7 @@ namespace VisualValoSSR
         {
             Stream instream = null;
             FileStream fstream = null;
-            BinaryWriter wrStrem = null;
+            BinaryWriter wrStream = null;
             HttpWebResponse httpResponse = null;
             HttpWebRequest httpRequest = null;
 
@@ -429,9 +426,9 @@ namespace VisualValoSSR
                 epopConf.LoadFromFile();
 
                 httpRequest = (HttpWebRequest)WebRequest.Create(new Uri(url));
-                // -1 means no timeout, so a stalled server blocks the UI thread until the
-                // connection drops.
-                httpRequest.Timeout = -1;
+                // No timeout, so a stalled server blocks the UI thread until the connection
+                // drops.
+                httpRequest.Timeout = System.Threading.Timeout.Infinite;
 
                 if (epopConf.UseProxy)
                 {
@@ -452,7 +449,7 @@ namespace VisualValoSSR
 
                 //Create File to download
                 fstream = new FileStream(RepTmp + "\\" + "VisualValoSSR.zip", FileMode.Create);
-                wrStrem = new BinaryWriter(fstream, Encoding.Default);
+                wrStream = new BinaryWriter(fstream, Encoding.Default);
 
                 int read;
                 var i = 0;
@@ -468,7 +465,7 @@ namespace VisualValoSSR
                     }
 
                     i++;
-                    wrStrem.Write(array, 0, read);
+                    wrStream.Write(array, 0, read);
                 }
             }
             catch (WebException ex)
@@ -514,7 +511,7 @@ namespace VisualValoSSR
             {
                 if (instream != null) instream.Dispose();
                 if (fstream != null) fstream.Dispose();
-                if (wrStrem != null) wrStrem.Close();
+                if (wrStream != null) wrStream.Close();
             }
         }
 
@@ -529,8 +526,8 @@ namespace VisualValoSSR
             try
             {
                 string repArrival = Etat.RepTravailDefaut.TrimEnd('\\') + "\\";
-                string nomAchiveResut = string.Format(@"{0}.{1}.{2}.BilanSE.zip", finess, annee, periode);
-                string fileOut = string.Format(@"{0}\{1}.VisuVALOSSR.His_valid", repArrival, nomAchiveResut);
+                string nomArchiveResultat = string.Format(@"{0}.{1}.{2}.BilanSE.zip", finess, annee, periode);
+                string fileOut = string.Format(@"{0}\{1}.VisuVALOSSR.His_valid", repArrival, nomArchiveResultat);
                 bool download = true;
 
                 string statutTmp = statut;
@@ -544,20 +541,20 @@ namespace VisualValoSSR
                 DownloadData(URL, Etat.RepTravailDefaut.TrimEnd('\\'));
                 
                 //Récupérer fichier Zip
-                AtihZipNetLib for2dLib = new AtihZipNetLib();
-                for2dLib.ZipFileName = Etat.RepTravailDefaut + @"\VisualValoSSR.zip";
-                for2dLib.OutputFolder = Etat.RepTravailDefaut + @"\Res";
+                AtihZipNetLib azipRes = new AtihZipNetLib();
+                azipRes.ZipFileName = Etat.RepTravailDefaut + @"\VisualValoSSR.zip";
+                azipRes.OutputFolder = Etat.RepTravailDefaut + @"\Res";
 
                 // DownloadData returns normally after a web error when the user chooses to go on,
                 // so a missing zip is the only sign here that the download failed.
-                if (!File.Exists(for2dLib.ZipFileName))
+                if (!File.Exists(azipRes.ZipFileName))
                 {
                     throw new Exception("Vous ne pouvez pas visualiser les résultats!\r\n\r\nLe serveur repond par autre chose qu'un fichier attendu.");
                 }
 
                 try
                 {
-                    for2dLib.Unzip();
+                    azipRes.Unzip();
                 }
                 catch (Exception exp)
                 {
@@ -610,7 +607,7 @@ namespace VisualValoSSR
                     resultBus.Enregistrer();
 
                     //création du fichier résultat
-                    CreateResultFile(finess, fileOut, string.Format(@"{0}\{1}.Resultat.txt", OutputDir, nomAchiveResut));
+                    CreateResultFile(finess, fileOut, string.Format(@"{0}\{1}.Resultat.txt", OutputDir, nomArchiveResultat));
                 }
             }
             catch (Exception exp)
@@ -627,7 +624,7 @@ namespace VisualValoSSR
         {
             try
             {
-                List<ResultSrv.Result> lstResult = (new ResultSrv()).RecupererResult();
+                List<ResultSrv.Result> lstResult = new ResultSrv().RecupererResult();
 
                 using (StreamReader srValo = new StreamReader(ValoFileName, Encoding.Default))
                 {
