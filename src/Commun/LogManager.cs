@@ -52,22 +52,22 @@ namespace VisualValoSSR.Commun
                     // Only rolling file appenders get a month folder path; any other type is skipped.
                     log4net.Appender.RollingFileAppender rollingAppender = appender as log4net.Appender.RollingFileAppender;
                     if (rollingAppender == null) continue;
-                    string aName = "";
+                    string prefixe = "";
 
                     if (rollingAppender.Name == "visualvaloFileDebug")
                     {
-                        aName = "DEBUG_";
+                        prefixe = "DEBUG_";
                     }
                     else if (rollingAppender.Name == "visualvaloFileError")
                     {
-                        aName = "FATAL_";
+                        prefixe = "FATAL_";
                     }
                     else if (rollingAppender.Name == "visualvaloFileQueries")
                     {
-                        aName = "QUERIES_";
+                        prefixe = "QUERIES_";
                     }
                     // An appender with another name gets the bare month folder path as its file.
-                    rollingAppender.File = path + aName;
+                    rollingAppender.File = path + prefixe;
                     rollingAppender.ActivateOptions();
 
                 }

@@ -58,7 +58,6 @@ namespace VisualValoSSR.Commun
         public VisualValoInfoException(string message, string titreFenetre)
             : base(message)
         {
-            this.TitreFenetre = "";
             // A null titreFenetre leaves the field null, not empty.
             this.TitreFenetre = titreFenetre;
         }

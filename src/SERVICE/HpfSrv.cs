@@ -58,13 +58,13 @@ namespace VisualValoSSR.SERVICE
                     }
                     
                     // HPF was created just above, so this check always passes here.
-                    if (Etat.BaseEtab.VerificationTableExist("HPF"))
+                    if (Etat.BaseEtab.VerificationTableExist(Requetes.TABLE_HPF))
                         if (!Etat.BaseEtab.ExecuterRequete(Requetes.DELETE_HPF_NUMADMIN))
                             throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, Requetes.DELETE_HPF_NUMADMIN));
                     
                     // Runs after the NumAdmin clean-up, so each remaining entry number maps to one
                     // NumAdmin.
-                    if (Etat.BaseEtab.VerificationTableExist("HPF"))
+                    if (Etat.BaseEtab.VerificationTableExist(Requetes.TABLE_HPF))
                         if (!Etat.BaseEtab.ExecuterRequete(Requetes.DELETE_HPF_NUMENTREE))
                             throw new Exception(String.Format(Message.ERREUR_INSERTION_TABLE, Requetes.DELETE_HPF_NUMENTREE));
                 }

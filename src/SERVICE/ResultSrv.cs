@@ -19,9 +19,6 @@ namespace VisualValoSSR.SERVICE
         /// </summary>
         public void Enregistrer()
         {
-            StreamReader fichier = null;
-            //le fichier contenant ToutLeRSS
-            
             try
             {
                 // Runs before the transaction starts, so a created RESULT table stays even if the
@@ -33,7 +30,7 @@ namespace VisualValoSSR.SERVICE
                 Etat.BaseEtab.DemarrerTransaction();
                 // The OQN path needs HPF to exist. Otherwise the DAF insert runs, even when
                 // the status is OQN.
-                if (Settings.Default.Statut == "OQN" && Etat.BaseEtab.VerificationTableExist(Requetes.TABLE_HPF))
+                if (Settings.Default.Statut == ServConst.oqn && Etat.BaseEtab.VerificationTableExist(Requetes.TABLE_HPF))
                 {
                     // The insert must come before the NumEntree update, which overwrites the ''
                     // placeholders inserted here.
@@ -70,11 +67,6 @@ namespace VisualValoSSR.SERVICE
                 // insert.
                 Etat.BaseEtab.AnnulerTransaction();
                 throw new VisualValoException(anomalie, "Enregistrer");
-            }
-            finally
-            {
-                if (fichier != null)
-                    fichier.Close();
             }
         }
 

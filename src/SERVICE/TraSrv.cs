@@ -22,7 +22,6 @@ namespace VisualValoSSR.SERVICE
         public void Enregistrer(string fileName)
         {
             StreamReader StreamReaderFichier = null;
-            String strChaine = Requetes.TABLE_TRA;
             try
             {
                 if (File.Exists(fileName))
@@ -59,7 +58,7 @@ namespace VisualValoSSR.SERVICE
                 // Rolls back every row inserted so far, so a failing line leaves none of the file
                 // in the table.
                 Etat.BaseEtab.AnnulerTransaction();
-                throw new VisualValoException(ex,Message.MESS_ERR_ENREGISTRER_TABLE + strChaine);
+                throw new VisualValoException(ex,Message.MESS_ERR_ENREGISTRER_TABLE + Requetes.TABLE_TRA);
             }
 
             finally

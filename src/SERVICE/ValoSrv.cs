@@ -23,7 +23,6 @@ namespace VisualValoSSR.SERVICE
         public void Enregistrer(string fileName)
         {
             StreamReader StreamReaderFichier = null;
-            String strChaine = Requetes.TABLE_VALO;
 
             try
             {
@@ -65,7 +64,7 @@ namespace VisualValoSSR.SERVICE
                 // Any failure, including a table creation error, undoes all inserted lines before
                 // rethrowing.
                 Etat.BaseEtab.AnnulerTransaction();
-                throw new VisualValoException(ex,Message.MESS_ERR_ENREGISTRER_TABLE + strChaine);
+                throw new VisualValoException(ex,Message.MESS_ERR_ENREGISTRER_TABLE + Requetes.TABLE_VALO);
             }
             finally
             {
