@@ -51,7 +51,8 @@ namespace VisualValoSSR.DOMAINE
         }
 
         /// <summary>
-        /// Left null by every caller shown here.
+        /// The file loaders pass null and GestionBase fills it from each line; a list insertion passes
+        /// the value itself.
         /// </summary>
         object _valeur;
 
