@@ -617,8 +617,8 @@ namespace VisualValoSSR
         }
 
         /// <summary>
-        /// Writes the semicolon-separated result file. The header has the entry-id column for DAF
-        /// and OQN alike, and the file is written with the system default encoding.
+        /// Writes the semicolon-separated result file. The header, with the entry-id column, is the
+        /// same for DAF and OQN, and the file is written with the system default encoding.
         /// </summary>
         private void CreateResultFile(string finess, string ValoFileName, string ResultFileName)
         {
@@ -631,11 +631,7 @@ namespace VisualValoSSR
                     srValo.ReadLine();
                     using (StreamWriter swResult = new StreamWriter(ResultFileName, false, Encoding.Default))
                     {
-                        if (rbDaf.Checked) {
-                            swResult.WriteLine(@"HOSPITAL-ID;VALOSSR-ID;VALOSSR-ENTREE-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;");
-                        } else {
-                            swResult.WriteLine(@"HOSPITAL-ID;VALOSSR-ID;VALOSSR-ENTREE-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;");
-                        }
+                        swResult.WriteLine(@"HOSPITAL-ID;VALOSSR-ID;VALOSSR-ENTREE-ID;VALOSSR-TYPE;VALOSSR-SEMAINE;VALOSSR-STATUT;VALOSSR-CODEERREUR;VALOSSR-MESSAGE;VALOSSR-DETAIL;");
                         foreach (ResultSrv.Result resSrv in lstResult)
                         {
                             // Each database result is paired with the next line of the valuation
